@@ -1,0 +1,9 @@
+namespace ZendeNo
+{
+    /// <summary>
+    /// Empty static class that holds no members.
+    /// </summary>
+    static class Todo
+    {
+	}
+}
