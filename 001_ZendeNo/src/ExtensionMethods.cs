@@ -2,18 +2,12 @@ using Microsoft.Msagl.Drawing;
 using System.Collections.Generic;
 using System.Linq;
 using Color = Microsoft.Msagl.Drawing.Color;
-using Colors = System.Drawing.SystemColors;
 
 namespace ZendeNo
 {
     static class ExtensionMethods
     {
         public static Color ConvertColorToMsagl(this System.Drawing.Color color) => new(color.R, color.G, color.B);
-
-        public static Colors ConvertColorToMsagl(this Colors color)
-        {
-            return color.ConvertColorToMsagl();
-        }
 
         // Returns true if the value is divisible by 2, and false otherwise
         public static bool Even(this int value) => (value % 2 == 0);

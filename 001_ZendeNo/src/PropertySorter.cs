@@ -58,4 +58,26 @@ namespace ZendeNo
             return true;
         }
     }
+
+    /// <summary>
+    /// A property name with its PropertyOrder; pairs sort by order, equal orders by name.
+    /// </summary>
+    public class PropertyOrderPair : IComparable
+    {
+        public PropertyOrderPair(string name, int order)
+        {
+            Name = name;
+            Order = order;
+        }
+
+        public string Name { get; }
+
+        public int Order { get; }
+
+        public int CompareTo(object obj)
+        {
+            PropertyOrderPair other = (PropertyOrderPair)obj;
+            return Order != other.Order ? Order.CompareTo(other.Order) : string.CompareOrdinal(Name, other.Name);
+        }
+    }
 }
