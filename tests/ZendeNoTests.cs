@@ -3,6 +3,7 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 using ZendeNo;
@@ -79,6 +80,13 @@ namespace Tests
 
             form.recordList.SelectedIndex = 4;
             Assert.Equal(new[] { yellow, green, white }, new[] { "C", "E", "A" }.Select(Fill));
+
+            // The triangles #1 and #2 lead to each other, and #1 also leads to F.
+            form.LoadFile(WriteCsv(Header + "1,A,,,x>1,#2\n2,B,,,y>1,#1\n3,#1,,,,F\n"));
+            var loop = form.viewer.Graph;
+            var next = Task.Run(() => loop.FindNextStateNodes("A").Select(p => p.Id).ToList());
+            Assert.True(next.Wait(5000));
+            Assert.Equal(new[] { "F" }, next.Result);
         }
 
         [Fact]

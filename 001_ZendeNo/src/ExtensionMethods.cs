@@ -18,20 +18,24 @@ namespace ZendeNo
                                                                                             // that are no longer triangle shapes
         {
             List<Node> validnodes = new();
+            HashSet<string> passedtriangles = new();
             var nextstate = FindEdgesBySource(graph, Source).Select(p => p.Target).ToList();
 
             // Targets are handled in the order they were found, first in first out, so the result
-            // is in breadth-first order. A node reached by two paths is added once for each path.
+            // is in breadth-first order. A node reached by two edges is added once for each edge.
             while (nextstate.Count != 0)
             {
                 Node currentstate = graph.FindNode(nextstate.First());
                 nextstate.RemoveAt(0);
 
                 // A triangle is never returned itself. It is replaced by its own targets, so
-                // chains of triangles are passed through.
+                // chains of triangles are passed through; each triangle once, so loops end.
                 if (currentstate.Attr.Shape == Shape.Triangle)
                 {
-                    nextstate.AddRange(FindEdgesBySource(graph, currentstate.Id).Select(p => p.Target).ToList());
+                    if (passedtriangles.Add(currentstate.Id))
+                    {
+                        nextstate.AddRange(FindEdgesBySource(graph, currentstate.Id).Select(p => p.Target).ToList());
+                    }
                 }
                 else
                 {

@@ -185,5 +185,12 @@ namespace PromptLabel {
 			} // if
 		} // PromptLabel_UpdatePosition
 
+		protected override void Dispose(bool disposing) {
+			if (disposing) {
+				Linkedto = null;
+			} // if
+			base.Dispose(disposing);
+		} // Dispose
+
 	} // class PromptLabel
 } // namespace PromptLabel
