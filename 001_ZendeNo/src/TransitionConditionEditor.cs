@@ -12,8 +12,7 @@ namespace ZendeNo
 
         public override object EditValue(System.ComponentModel.ITypeDescriptorContext context, System.IServiceProvider provider, object value)
         {
-            var result = base.EditValue(context, provider, value);
-            return result;
+            return base.EditValue(context, provider, value);
         }
     }
 }
