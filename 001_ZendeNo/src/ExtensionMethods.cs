@@ -34,7 +34,7 @@ namespace ZendeNo
                 {
                     if (passedtriangles.Add(currentstate.Id))
                     {
-                        nextstate.AddRange(FindEdgesBySource(graph, currentstate.Id).Select(p => p.Target).ToList());
+                        nextstate.AddRange(FindEdgesBySource(graph, currentstate.Id).Select(p => p.Target));
                     }
                 }
                 else
