@@ -39,7 +39,7 @@ namespace ZendeNo
             try
             {
                 // A random folder name keeps separate runs from sharing download files.
-                var updateFolder = Path.Combine(Path.GetTempPath(), "AutoUpdater_" + System.IO.Path.GetRandomFileName());
+                var updateFolder = Path.Combine(Path.GetTempPath(), "AutoUpdater_" + Path.GetRandomFileName());
                 Directory.CreateDirectory(updateFolder);
 
                 var strAppExe = Path.GetFileNameWithoutExtension(IniFile.AppExe).ToLower();
@@ -74,7 +74,7 @@ namespace ZendeNo
             var isLocked = IsFileLocked(fn);
             if (isLocked)
             {
-                MessageBox.Show("The " + Path.GetExtension(fn).Trim(new[] { '.' }).ToUpper() + " file " + "'" + Path.GetFileName(fn) + "' is either in use, read-only or blocked and cannot be opened for reading.", "RALNEDEX Designs", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show("The " + Path.GetExtension(fn).Trim(new[] { '.' }).ToUpper() + " file '" + Path.GetFileName(fn) + "' is either in use, read-only or blocked and cannot be opened for reading.", "RALNEDEX Designs", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             e.Cancel = isLocked;
         }
@@ -88,7 +88,7 @@ namespace ZendeNo
             var isLocked = IsFileLocked(fn);
             if (isLocked)
             {
-                MessageBox.Show("The " + Path.GetExtension(fn).Trim(new[] { '.' }).ToUpper() + " file " + "'" + Path.GetFileName(fn) + "' is either in use, read-only or blocked and cannot be opened for writing.", "RALNEDEX Designs", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show("The " + Path.GetExtension(fn).Trim(new[] { '.' }).ToUpper() + " file '" + Path.GetFileName(fn) + "' is either in use, read-only or blocked and cannot be opened for writing.", "RALNEDEX Designs", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             e.Cancel = isLocked;
         }
